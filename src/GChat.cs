@@ -5,7 +5,6 @@ using System.Net.Mail;
 using System.Runtime.InteropServices;
 
 using System.Collections.Generic;
-using Tamir.SharpSsh;
 using System.IO;
 using System.Threading;
 using System.Diagnostics;

@@ -6,7 +6,6 @@ using System.IO;
 
 
 
-using OscarLib;
 
 using nsoftware.IPWorksSSL;
 

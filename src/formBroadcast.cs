@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 
 
-using OscarLib;
 
 using nsoftware.IPWorksSSL;
 
