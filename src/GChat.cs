@@ -25,25 +25,25 @@ namespace PelsaRel
         private ImageList ilChat;
         public ImageList ilSmilies;
         private ToolTip toolTipProvider;
-        private Panel panFile;
+        protected Panel panFile;
         private Panel panHistory;
         private Panel panSend;
-        private TextBox tbChat;
-        private Khendys.Controls.ExRichTextBox rtbConversation;
-        private Label labStatus;
+        protected TextBox tbChat;
+        protected Khendys.Controls.ExRichTextBox rtbConversation;
+        protected Label labStatus;
         private Panel panMin;
         private Panel panClose;
         private ImageList ilStrips;
-        private Label labName;
+        protected Label labName;
         private System.Windows.Forms.Timer StatusTimer;
 
         private Boolean blnMoving;
         private int MouseDownX, MouseDownY;
-        private string[] jids, names;
+        protected string[] jids, names;
 
         private Boolean blPro, blHistory, blFSize;
-        private ListView lvParticipants;
-        private TreeView tvOnline;
+        protected ListView lvParticipants;
+        protected TreeView tvOnline;
         private ImageList ilStatus;
         private Panel panel2;
 
@@ -337,6 +337,11 @@ namespace PelsaRel
             Con = XmppCon;
             alive = true;
 
+            notice();
+        }
+
+        protected void notice()
+        {
             rtbConversation.AppendText("\r\n#########################################\r\n");
             rtbConversation.AppendText("  " +
                                         "NOTICE:\r\n");
@@ -358,7 +363,7 @@ namespace PelsaRel
             blFSize = size;
         }
 
-        public void MessageIn(string Message, Boolean newmessage)
+        public virtual void MessageIn(string Message, Boolean newmessage)
         {
             int i = Message.IndexOf(" ");
             string s = Message.Substring(0, i);
@@ -433,7 +438,7 @@ namespace PelsaRel
             labStatus.Show();
         }
 
-        private void showmessage(string person, string message)
+        protected void showmessage(string person, string message)
         {
             rtbConversation.AppendText("    ");
             if (person == "I said:")
@@ -686,7 +691,7 @@ namespace PelsaRel
             }
         }
 
-        private void Chat_FormClosing(object sender, FormClosingEventArgs e)
+        protected virtual void Chat_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason != CloseReason.WindowsShutDown)
             {
@@ -866,7 +871,7 @@ namespace PelsaRel
         {
             if (blHistory && blPro)
             {
-                Fileattach ofd = new Fileattach(true, Con);
+                Fileattach ofd = new Fileattach(true, HistoryConnection());
                 ofd.Tag = this.Tag;
                 ofd.Show();
             }
@@ -878,6 +883,11 @@ namespace PelsaRel
             {
                 MessageBox.Show("Chat History is not available in PelsaRel Lite. Please contact your administrator to upgrade.");
             }
+        }
+
+        protected virtual Xmpps HistoryConnection()
+        {
+            return Con;
         }
 
         private void panHistory_MouseDown(object sender, MouseEventArgs e)
@@ -956,7 +966,7 @@ namespace PelsaRel
             }
         }
 
-        private void panSend_MouseClick(object sender, MouseEventArgs e)
+        protected virtual void panSend_MouseClick(object sender, MouseEventArgs e)
         {
             string members = "";
             if (tbChat.Text.Length > 0)

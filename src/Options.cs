@@ -108,9 +108,12 @@ namespace PelsaRel
             strOriginalUsername = strUsername;
             strOriginalPassword = strPassword;
 
-            // strCurrentUsername must contain '_'. Without it, IndexOf returns -1 and Substring
-            // throws. For example, "abc_1" gives "abc".
-            strActiveUsername = strCurrentUsername.Substring(0, strCurrentUsername.IndexOf("_"));
+            // "abc_1" gives "abc"; a name without '_' (not hosted) stays whole.
+            strActiveUsername = strCurrentUsername;
+            if (strCurrentUsername.Contains("_"))
+            {
+                strActiveUsername = strCurrentUsername.Substring(0, strCurrentUsername.IndexOf("_"));
+            }
             strActivePassword = strCurrentPassword;
 
             // When not hosted, the same tbxCompanyID box holds the server instead, and the realm

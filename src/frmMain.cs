@@ -52,7 +52,7 @@ namespace PelsaRel
 
         #endregion
 
-        private const string SetupPath = "C:\\Program Files\\Seltatec\\setup.exe";
+        internal const string SetupPath = "C:\\Program Files\\Seltatec\\setup.exe";
 
         private static Xmpps XmppCon;
         private LogOn signIn;
@@ -254,7 +254,8 @@ namespace PelsaRel
             if (blLoggedOn)
             {
                 GroupChat = new GChat(XmppCon);
-                logoutTimer.Enabled = true;
+                logoutTimer.Enabled = blAutoLogOut;
+                refreshTimer.Enabled = true;
                 AwayTimer.Interval = intAwayInterval;
                 actHook = new UserActivityHook();
                 actHook.OnMouseActivity += new MouseEventHandler(MouseMoved);
@@ -648,14 +649,14 @@ namespace PelsaRel
 
         private void XmppCon_OnMessageIn(object sender, XmppsMessageInEventArgs e)
         {
+            while (!loadflag)
+            {
+            }
+
             if (this.InvokeRequired)
             {
                 this.BeginInvoke(new Xmpps.OnMessageInHandler(XmppCon_OnMessageIn), new object[] { this, e });
                 return;
-            }
-
-            while (!loadflag)
-            {
             }
 
             if (e.From == "server")
@@ -2785,6 +2786,7 @@ namespace PelsaRel
                 blAutoLogon = options.cbAutoLogon.Checked;
                 blSoundOnline = options.cbAudioAlerts.Checked;
                 blAutoLogOut = options.cbAutoLogOut.Checked;
+                logoutTimer.Enabled = blAutoLogOut;
                 blHideContacts = options.cbHideOfflineContacts.Checked;
                 blEnableGoogle = options.cbAllowGoogle.Checked;
                 strGoogleUser = options.tbGUser.Text;
@@ -3451,7 +3453,7 @@ namespace PelsaRel
             }
         }
 
-        private static void ClosedChat(string strScreenName)
+        internal static void ClosedChat(string strScreenName)
         {
             strAIMChatters = strAIMChatters.Replace(strScreenName, "");
         }
