@@ -144,6 +144,7 @@ namespace PelsaRel.Tests
                 process.Kill();
                 process.WaitForExit();
             }
+            Directory.Delete(Root, true);
         }
     }
 

@@ -131,7 +131,7 @@ namespace PelsaRel.Tests
                 Assert.True(reg.ReadRegBool("File_Size", false));
                 Assert.False(reg.ReadRegBool("Pro", true));
                 reg.CloseReg();
-                Assert.False(Application.OpenForms.Cast<Form>().Any(f => f is LicForm));
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is LicForm);
             }
         }
 
