@@ -174,6 +174,8 @@ namespace PelsaRel
                 {
                     MessageBox.Show("Virus " + strResult + " detected in file " + m_strFileName, "Seltatec File Share");
                 }
+                m_blKeepGoing = false;
+                m_blRunning = false;
                 Dispose();
             }
         }

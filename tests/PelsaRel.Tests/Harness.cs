@@ -162,7 +162,11 @@ namespace PelsaRel.Tests
             this.world = world;
             Home = world.NewDir("home");
             Dir = world.NewDir("work");
-            WriteRegistry(registry);
+            if (registry.Length > 0)
+            {
+                // settings kept from an earlier run: not the program's first start
+                WriteRegistry(registry.Concat(new object[] { "First", "false" }).ToArray());
+            }
         }
 
         // name, value pairs written to Software\SeltatecIM before the program starts
@@ -234,17 +238,33 @@ namespace PelsaRel.Tests
         // Starts the program and signs in through the LogOn dialog, accepting the licence.
         public Client SignIn(string user, string company, string password, bool remember = false)
         {
-            Start();
-            Window("PelsaRel Log On");
-            Type(user, "Tab", company, "Tab", password, "Tab");
-            if (remember)
+            try
             {
-                Key("space");
+                Start();
+                LogOn();
+                Type(user, "Tab", company, "Tab", password, "Tab");
+                if (remember)
+                {
+                    Key("space");
+                }
+                Key("Return");
+                Window("Seltatec Desktop Messenger");
+                Accept();
+                return this;
             }
-            Key("Return");
-            Window("Seltatec Desktop Messenger");
-            Accept();
-            return this;
+            catch
+            {
+                Dispose();
+                throw;
+            }
+        }
+
+        // waits for the LogOn dialog to take keys
+        public string LogOn()
+        {
+            string window = Window("PelsaRel Log On");
+            Thread.Sleep(1000);
+            return window;
         }
 
         public void Accept()

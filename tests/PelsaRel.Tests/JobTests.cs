@@ -24,18 +24,17 @@ namespace PelsaRel.Tests
             using (Peer bob = new Peer("bob_public_7", "bob"))
             using (Client alice = new Client(world))
             {
-                alice.Start();
-                alice.Window("PelsaRel Log On");
+                alice.Start().LogOn();
                 alice.Type("alice", "Tab", "", "Tab", "alice", "Return");
                 alice.See("Invalid Business ID");
                 alice.Key("Return");
                 alice.Window("Connection Error");
                 alice.Key("Return");
-                alice.Window("PelsaRel Log On");
+                alice.LogOn();
                 alice.Type("Tab", "7", "Tab", "wrong", "Return");
                 alice.Window("Connection Error");
                 alice.Key("Return");
-                alice.Window("PelsaRel Log On");
+                alice.LogOn();
                 alice.Type("Tab", "Tab", "alice", "Return");
                 string main = alice.Window("Seltatec Desktop Messenger");
                 alice.Accept();
