@@ -273,5 +273,41 @@ namespace PelsaRel.Tests
                 Assert.Equal("other.example", server.Text);
             }
         }
+
+        [Fact]
+        public void AutoLogout_FollowsTheOptionsSetting_DisconnectsAndOffersToReconnect()
+        {
+            using (world.Serve())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = Refused(ui);
+                Xmpps alice = SignedIn("alice_public_7", "alice");
+                Set(typeof(frmMain), "XmppCon", alice);
+                frmMain.strServer = "xmpp.messenger.example";
+                object[] fields = { "username", "alice_public_7", "strUsername", "alice", "password", "alice", "strPassword", "alice", "strBusinessID", "7", "intLogOutInterval", 1000 };
+                for (int i = 0; i < fields.Length; i += 2)
+                {
+                    Set(main, (string)fields[i], fields[i + 1]);
+                }
+                System.Windows.Forms.Timer logout = (System.Windows.Forms.Timer)Get(main, "logoutTimer");
+                ui.Do(() => logout.Interval = 300);
+                Action<bool> options = autoLogOut =>
+                {
+                    ui.Begin(() => Call(main, "panOptions_MouseClick", main, null));
+                    Options dialog = (Options)ui.Wait("Options");
+                    ui.Do(() => { dialog.cbAutoLogOut.Checked = autoLogOut; ((Button)Get(dialog, "btnOK")).PerformClick(); });
+                    World.Until(() => !dialog.Visible, 5000, "Options closed");
+                };
+                options(false);
+                Thread.Sleep(2000);
+                Assert.True(alice.Connected);
+                options(true);
+                ui.Wait("PelsaRel");
+                Assert.False(alice.Connected);
+                ui.Answer("PelsaRel", DialogResult.OK);
+                ui.Do(() => logout.Enabled = false);
+                alice.Disconnect();
+            }
+        }
     }
 }
