@@ -1388,6 +1388,8 @@ namespace PelsaRel
                         blClose = true;
                     }
                 }
+                strUsername = strEnteredUsername;
+                strPassword = password;
             }
             else
             {

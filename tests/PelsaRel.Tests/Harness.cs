@@ -269,6 +269,7 @@ namespace PelsaRel.Tests
 
         public void Accept()
         {
+            Window("Accept", 60000);
             Click(Window("PelsaRel License Agreement"), "Accept");
             Gone("PelsaRel License Agreement");
         }
