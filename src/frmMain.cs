@@ -3216,6 +3216,7 @@ namespace PelsaRel
                 try
                 {
                     XmppGoogle.Connect(strGoogleUser, strGooglePass);
+                    XmppGoogle.Presence = XmppsPresences.pcChat;
                 }
                 catch (Exception ex)
                 {
