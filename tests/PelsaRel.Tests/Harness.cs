@@ -259,11 +259,12 @@ namespace PelsaRel.Tests
             }
         }
 
-        // waits for the LogOn dialog to take keys
+        // waits for the LogOn dialog and gives it the keyboard, as a user clicking into it would
         public string LogOn()
         {
             string window = Window("PelsaRel Log On");
             Thread.Sleep(1000);
+            X("mousemove --window " + window + " 20 10 windowfocus " + window);
             return window;
         }
 
@@ -323,6 +324,14 @@ namespace PelsaRel.Tests
         {
             X("mousemove --window " + Find(Regex.Escape(text))[0] + " 4 4 click " + button);
             Thread.Sleep(300);
+        }
+
+        // clicks the button named text of the dialog on screen (e.g. a message box's OK)
+        public void Press(string text)
+        {
+            string id = null;
+            World.Until(() => (id = X("search --onlyvisible --name \"^" + text + "$\"")) != "", 15000, "button " + text);
+            ClickAt(id.Split('\n')[0], 4, 4);
         }
 
         public void ClickAt(string window, int x, int y, int button = 1, int clicks = 1)

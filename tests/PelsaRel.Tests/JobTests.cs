@@ -27,13 +27,13 @@ namespace PelsaRel.Tests
                 alice.Start().LogOn();
                 alice.Type("alice", "Tab", "", "Tab", "alice", "Return");
                 alice.See("Invalid Business ID");
-                alice.Key("Return");
+                alice.Press("OK");
                 alice.Window("Connection Error");
-                alice.Key("Return");
+                alice.Press("Yes");
                 alice.LogOn();
                 alice.Type("Tab", "7", "Tab", "wrong", "Return");
                 alice.Window("Connection Error");
-                alice.Key("Return");
+                alice.Press("Yes");
                 alice.LogOn();
                 alice.Type("Tab", "Tab", "alice", "Return");
                 string main = alice.Window("Seltatec Desktop Messenger");
