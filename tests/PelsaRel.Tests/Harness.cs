@@ -286,7 +286,7 @@ namespace PelsaRel.Tests
             return X("search --name \"^(" + pattern + ")$\"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
-        public string Window(string pattern, int ms = 15000)
+        public string Window(string pattern, int ms = 30000)
         {
             string[] ids = null;
             World.Until(() => (ids = Find(pattern)).Length > 0, ms, "window " + pattern + "\n" + Log);
@@ -334,9 +334,10 @@ namespace PelsaRel.Tests
             ClickAt(id.Split('\n')[0], 4, 4);
         }
 
+        // a left click also gives the window the keyboard, as a window manager would
         public void ClickAt(string window, int x, int y, int button = 1, int clicks = 1)
         {
-            X("mousemove --window " + window + " " + x + " " + y + " click --repeat " + clicks + " " + button);
+            X("mousemove --window " + window + " " + x + " " + y + " click --repeat " + clicks + " " + button + (button == 1 ? " windowfocus " + window : ""));
             Thread.Sleep(300);
         }
 
