@@ -259,12 +259,12 @@ namespace PelsaRel.Tests
             }
         }
 
-        // waits for the LogOn dialog and gives it the keyboard, as a user clicking into it would
+        // waits for the LogOn dialog and moves the pointer over it (the keyboard goes where it points)
         public string LogOn()
         {
             string window = Window("PelsaRel Log On");
             Thread.Sleep(1000);
-            X("mousemove --window " + window + " 20 10 windowfocus " + window);
+            X("mousemove --window " + window + " 20 10");
             return window;
         }
 

@@ -19,13 +19,13 @@ namespace PelsaRel.Tests
             this.world = world;
         }
 
-        // signs the user in (password = name) and gives the contact list's window, focused for keys
+        // signs the user in (password = name) and gives the contact list's window, its list clicked for keys
         private static string Main(Client c, string user = "alice", string company = "7")
         {
             c.SignIn(user, company, user);
             string main = c.Window("Seltatec Desktop Messenger");
-            Client.X("windowfocus " + main);
             Thread.Sleep(1500);
+            c.ClickAt(main, 100, 300);
             return main;
         }
 
