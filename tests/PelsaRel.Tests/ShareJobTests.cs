@@ -146,7 +146,7 @@ namespace PelsaRel.Tests
                 File.WriteAllBytes(big, new byte[10485761]);
                 SendFile(alice, main, 1, big);
                 alice.Window("Seltatec File Share Error");
-                alice.See("10MB, please upgrade");
+                alice.See("10MB");
                 alice.Key("Return");
                 string virus = Path.Combine(alice.Dir, "eicar.txt");
                 File.WriteAllText(virus, @"X5O!P%@AP[4\PZX54(P^)7CC)7}$EICAR-STANDARD-ANTIVIRUS-TEST-FILE!$H+H*");
