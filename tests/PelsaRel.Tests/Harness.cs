@@ -6,6 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -29,9 +30,21 @@ namespace PelsaRel.Tests
     {
         public readonly string Repo, Root, Ftp, Web, Exe, Users;
         private readonly List<Process> servers = new List<Process>();
+        // held for the whole run: with no client left the X server resets, and a program that
+        // starts during the reset can't open the display. Xlib's threads come first (WinForms in
+        // the rule tests asks for them later, which must be before any display is opened).
+        internal readonly IntPtr display;
+
+        [DllImport("libX11.so.6")] private static extern int XInitThreads();
+        [DllImport("libX11.so.6")] internal static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] internal static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")] internal static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [DllImport("libX11.so.6")] internal static extern int XSync(IntPtr display, bool discard);
 
         public World()
         {
+            XInitThreads();
+            display = XOpenDisplay(IntPtr.Zero);
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             Repo = dir;
             while (!File.Exists(Path.Combine(Repo, "PelsaRel.sln")))
@@ -145,6 +158,7 @@ namespace PelsaRel.Tests
                 process.WaitForExit();
             }
             Directory.Delete(Root, true);
+            XCloseDisplay(display);
         }
     }
 
@@ -216,6 +230,9 @@ namespace PelsaRel.Tests
 
         public Client Start()
         {
+            // the keyboard follows the pointer again, as on a fresh display
+            World.XSetInputFocus(world.display, (IntPtr)1, 1, IntPtr.Zero);
+            World.XSync(world.display, false);
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + world.Exe + "\"");
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
@@ -228,6 +245,12 @@ namespace PelsaRel.Tests
             Process.BeginOutputReadLine();
             Process.BeginErrorReadLine();
             return this;
+        }
+
+        // what is on screen and what the program printed, for a failure's message
+        private string Screen
+        {
+            get { return "\nwindows: " + X("search --onlyvisible --name . getwindowname %@").Replace("\n", " | ") + "\nexited: " + Process.HasExited + "\n" + Log; }
         }
 
         public string Log
@@ -289,13 +312,27 @@ namespace PelsaRel.Tests
         public string Window(string pattern, int ms = 30000)
         {
             string[] ids = null;
-            World.Until(() => (ids = Find(pattern)).Length > 0, ms, "window " + pattern + "\n" + Log);
+            try
+            {
+                World.Until(() => (ids = Find(pattern)).Length > 0, ms, "window " + pattern);
+            }
+            catch (TimeoutException e)
+            {
+                throw new TimeoutException(e.Message + Screen);
+            }
             return ids[0];
         }
 
         public void Gone(string pattern, int ms = 15000)
         {
-            World.Until(() => Find(pattern).Length == 0, ms, "no window " + pattern);
+            try
+            {
+                World.Until(() => Find(pattern).Length == 0, ms, "no window " + pattern);
+            }
+            catch (TimeoutException e)
+            {
+                throw new TimeoutException(e.Message + Screen);
+            }
         }
 
         public void Type(params string[] keysAndTexts)

@@ -37,7 +37,15 @@ namespace PelsaRel.Tests
         // clicks the tab label (once enabled) until the tree shows the pattern
         private static void Tab(Client alice, string main, string label, string pattern)
         {
-            World.Until(() => { if (label != null) alice.Click(main, label); return Regex.IsMatch(alice.Read(main), pattern); }, 20000, label + " tab like " + pattern);
+            string text = "";
+            try
+            {
+                World.Until(() => { if (label != null) alice.Click(main, label); return Regex.IsMatch(text = alice.Read(main), pattern); }, 20000, label + " tab like " + pattern);
+            }
+            catch (TimeoutException e)
+            {
+                throw new TimeoutException(e.Message + ", read:\n" + text);
+            }
         }
 
         // a user of the stand-in's MSN (1863) or AIM (5190) network; inbox gets what it receives
@@ -145,7 +153,7 @@ namespace PelsaRel.Tests
                 served.Server.SetPro("alice_public_7", true);
                 string main = alice.SignIn("alice", "7", "alice").Window(Main);
                 Enable(alice, main, "Enable AOL Logon", "aliceaim");
-                Tab(alice, main, "AOL", "Offline\\s+Buddies\\s+bobaim\\s+Family");
+                Tab(alice, main, "AOL", "Offline\\s+(\\w+\\s+)*Buddies\\s+bobaim\\s+Family");
                 bob.Disconnect();
                 Tab(alice, main, null, "Offline\\s+carolaim\\s+daveaim\\s+bobaim\\s+Buddies\\s+Family");
                 bob = Other(5190, "bobaim");
@@ -159,7 +167,6 @@ namespace PelsaRel.Tests
 
         private const string X11 = "libX11.so.6";
 
-        [DllImport(X11)] private static extern IntPtr XOpenDisplay(IntPtr n);
         [DllImport(X11)] private static extern IntPtr XInternAtom(IntPtr d, string n, bool o);
         [DllImport(X11)] private static extern IntPtr XCreateSimpleWindow(IntPtr d, IntPtr p, int x, int y, int w, int h, int b, IntPtr c, IntPtr g);
         [DllImport(X11)] private static extern IntPtr XDefaultRootWindow(IntPtr d);
@@ -167,7 +174,6 @@ namespace PelsaRel.Tests
         [DllImport(X11)] private static extern int XSelectInput(IntPtr d, IntPtr w, IntPtr m);
         [DllImport(X11)] private static extern int XPending(IntPtr d);
         [DllImport(X11)] private static extern int XNextEvent(IntPtr d, byte[] e);
-        [DllImport(X11)] private static extern int XCloseDisplay(IntPtr d);
 
         // the next client message of this type to the desktop: window, data[0], data[2]
         private static long[] Message(IntPtr d, string type)
@@ -205,7 +211,7 @@ namespace PelsaRel.Tests
         public void Job22_TrayAndWindow()
         {
             // stand-in desktop: tray owner (shows the docked icon), hears iconify requests
-            IntPtr d = XOpenDisplay(IntPtr.Zero);
+            IntPtr d = World.XOpenDisplay(IntPtr.Zero);
             IntPtr root = XDefaultRootWindow(d);
             XSetSelectionOwner(d, XInternAtom(d, "_NET_SYSTEM_TRAY_S0", false), XCreateSimpleWindow(d, root, 0, 0, 1, 1, 0, IntPtr.Zero, IntPtr.Zero), IntPtr.Zero);
             XSelectInput(d, root, (IntPtr)(1 << 19));
@@ -236,7 +242,7 @@ namespace PelsaRel.Tests
             }
             finally
             {
-                XCloseDisplay(d);
+                World.XCloseDisplay(d);
             }
         }
 

@@ -125,7 +125,13 @@ namespace PelsaRel.Tests
                     File.WriteAllText(setup, "broken");
                     World.Run("mkdir", "-p \"/Program Files/Seltatec\"");
                     World.Run("ln", "-sfn \"" + setup + "\" \"/Program Files/Seltatec/setup.exe\"");
-                    SignIn(alice, true, "alice", "Tab", "7", "Tab", "alice", "Return");
+                    // the licence was accepted at an earlier start (both dialogs are modal; under Mono the
+                    // later one takes all input)
+                    using (Peer before = new Peer("alice_public_7", "alice"))
+                    {
+                        before.Say("server@xmpp.messenger.example", "1", "LICENSE");
+                    }
+                    SignIn(alice, false, "alice", "Tab", "7", "Tab", "alice", "Return");
                     alice.See("An Upgrade is available");
                     alice.Click(alice.Window("PelsaRel"), "Yes");
                     World.Until(() => File.Exists(Path.Combine(alice.Dir, "setup.log")), 30000, "the installer");

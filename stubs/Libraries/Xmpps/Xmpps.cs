@@ -267,8 +267,16 @@ namespace nsoftware.IPWorksSSL
                     Handle(StanzaReader.Parse(text));
                 }
             }
-            catch (Exception)
+            catch (IOException)
             {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            catch (Exception e)
+            {
+                // thrown by an event handler: shown, and the connection ends
+                Console.Error.WriteLine(e);
             }
             lock (objLock)
             {
