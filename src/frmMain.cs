@@ -216,6 +216,7 @@ namespace PelsaRel
             }
 
             getSettings();
+            refreshTimer.Enabled = true;
 
             double lastVersion = Convert.ToDouble(key.GetValue("VersionNumber", 0));
             if (blAutoLogon && lastVersion > 0d)
@@ -255,7 +256,6 @@ namespace PelsaRel
             {
                 GroupChat = new GChat(XmppCon);
                 logoutTimer.Enabled = blAutoLogOut;
-                refreshTimer.Enabled = true;
                 AwayTimer.Interval = intAwayInterval;
                 actHook = new UserActivityHook();
                 actHook.OnMouseActivity += new MouseEventHandler(MouseMoved);

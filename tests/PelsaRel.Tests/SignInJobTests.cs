@@ -119,7 +119,8 @@ namespace PelsaRel.Tests
                     int value;
                     Thread.Sleep(30000);
                     Assert.False(bob.Presence.TryGetValue("alice_public_7", out value));
-                    World.Until(() => bob.Presence.TryGetValue("alice_public_7", out value) && value == 1, 420000, "alice back");
+                    World.Until(() => bob.Presence.TryGetValue("alice_public_7", out value) && value == 1 || alice.Process.HasExited, 420000, "alice back");
+                    Assert.False(alice.Process.HasExited, alice.Log);
                 }
                 alice.Window(Main);
             }

@@ -1,6 +1,7 @@
 // Replacement for the commercial XMPP client component the program was written against: a small
 // XMPP client over plain TCP (stream, SASL PLAIN, resource binding, session, roster, presence and
-// messages), with only the members PelsaRel calls. Events come from its own reader thread.
+// messages), with only the members PelsaRel calls. Events come from its own reader thread;
+// Connect returns once the roster is in.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -147,9 +148,12 @@ namespace nsoftware.IPWorksSSL
                     blConnected = true;
                 }
                 RetrieveRoster();
-                Thread thread = new Thread(() => ReadLoop(client, reader));
+                ManualResetEvent roster = new ManualResetEvent(false);
+                Thread thread = new Thread(() => ReadLoop(client, reader, roster));
                 thread.IsBackground = true;
                 thread.Start();
+                // Connect returns once the roster is in (OnSync raised) or the connection has ended
+                roster.WaitOne();
             }
             catch
             {
@@ -255,7 +259,7 @@ namespace nsoftware.IPWorksSSL
             }
         }
 
-        private void ReadLoop(TcpClient client, StanzaReader reader)
+        private void ReadLoop(TcpClient client, StanzaReader reader, ManualResetEvent roster)
         {
             try
             {
@@ -264,7 +268,12 @@ namespace nsoftware.IPWorksSSL
                 while ((text = reader.Next()) != null)
                 {
                     OnPITrail?.Invoke(this, new XmppsPITrailEventArgs(text));
-                    Handle(StanzaReader.Parse(text));
+                    XElement x = StanzaReader.Parse(text);
+                    Handle(x);
+                    if (x.Name.LocalName == "iq" && StanzaReader.Attr(x, "id") == "03")
+                    {
+                        roster.Set();
+                    }
                 }
             }
             catch (IOException)
@@ -278,6 +287,7 @@ namespace nsoftware.IPWorksSSL
                 // thrown by an event handler: shown, and the connection ends
                 Console.Error.WriteLine(e);
             }
+            roster.Set();
             lock (objLock)
             {
                 if (tcpClient == client)
