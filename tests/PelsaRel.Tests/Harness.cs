@@ -312,22 +312,21 @@ namespace PelsaRel.Tests
         public string Window(string pattern, int ms = 30000)
         {
             string[] ids = null;
-            try
-            {
-                World.Until(() => (ids = Find(pattern)).Length > 0, ms, "window " + pattern);
-            }
-            catch (TimeoutException e)
-            {
-                throw new TimeoutException(e.Message + Screen);
-            }
+            Until(() => (ids = Find(pattern)).Length > 0, ms, "window " + pattern);
             return ids[0];
         }
 
         public void Gone(string pattern, int ms = 15000)
         {
+            Until(() => Find(pattern).Length == 0, ms, "no window " + pattern);
+        }
+
+        // World.Until, whose timeout also tells what is on screen
+        private void Until(Func<bool> condition, int ms, string what)
+        {
             try
             {
-                World.Until(() => Find(pattern).Length == 0, ms, "no window " + pattern);
+                World.Until(condition, ms, what);
             }
             catch (TimeoutException e)
             {
