@@ -327,7 +327,8 @@ namespace SeltatecServer
             }
         }
 
-        // To all sessions of the user (or the one resource named); kept when none; 404 for a user who never signed in
+        // To all sessions of the user (or the one resource named); kept when none; 404 for a user who never signed in,
+        // 400 for an address with no user
         private void Message(Session s, XElement x)
         {
             string to = StanzaReader.Attr(x, "to");
@@ -339,6 +340,12 @@ namespace SeltatecServer
                 if (jid[0].Equals("server", StringComparison.OrdinalIgnoreCase))
                 {
                     bot.Handle(s, subject == null ? "" : subject.Value, body == null ? "" : body.Value);
+                    return;
+                }
+                if (jid[0] == "")
+                {
+                    s.Send("<message xmlns='jabber:client' type='error' from='" + Escape(to) + "' to='" + Escape(s.Jid)
+                        + "'><error type='modify' code='400'><jid-malformed xmlns='urn:ietf:params:xml:ns:xmpp-stanzas'/></error></message>");
                     return;
                 }
                 UserRecord user = data.Find(s.Net.Name, jid[0]);

@@ -115,7 +115,7 @@ namespace PelsaRel.Tests
         [Fact]
         public void Job07_Away()
         {
-            using (world.Serve())
+            using (World.Served served = world.Serve())
             using (Peer bob = new Peer("bob_public_7", "bob"))
             using (Client alice = SignIn("AutoAwayTime", 5000))
             {
@@ -130,6 +130,13 @@ namespace PelsaRel.Tests
                 Thread.Sleep(1000);
                 alice.ClickAt(main, 56, 360);
                 World.Until(() => bob.Presence[Alice] == 1, 3000, "online on status click");
+                // idle, then active again, while the connection is down: the program goes on
+                served.Server.Stop();
+                Client.X("mousemove 900 900");
+                Thread.Sleep(7000);
+                Client.X("mousemove --window " + main + " 150 200 mousemove --window " + main + " 160 210");
+                Thread.Sleep(1000);
+                Assert.False(alice.Process.HasExited, alice.Log);
             }
         }
     }

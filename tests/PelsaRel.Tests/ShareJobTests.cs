@@ -79,6 +79,8 @@ namespace PelsaRel.Tests
                 alice.Gone("Group");
                 carol.Next("^G!r!o!u!p! c!l!o!s!e!$");
                 dave.Next("^G!r!o!u!p! c!l!o!s!e!$");
+                Thread.Sleep(1000);
+                Assert.DoesNotContain("never logged in", alice.Read());
                 bob.Say("alice_public_7", "G!r!o!u!p!C!h!a!t! bob_public_7");
                 group = alice.Window("Group");
                 alice.ClickAt(group, 100, 449);

@@ -87,20 +87,28 @@ namespace nsoftware.IPWorksSSL
         public XmppsPresences Presence
         {
             get { return presence; }
+            // set while not connected: kept as a setting, nothing sent (sending calls throw then)
             set
             {
-                presence = value;
-                if (value == XmppsPresences.pcOffline)
+                lock (objLock)
                 {
-                    Send("<presence type='unavailable'/>");
-                }
-                else if (value == XmppsPresences.pcAway)
-                {
-                    Send("<presence><show>away</show><status>" + StanzaReader.Escape(Status) + "</status></presence>");
-                }
-                else
-                {
-                    Send("<presence/>");
+                    presence = value;
+                    if (!blConnected)
+                    {
+                        return;
+                    }
+                    if (value == XmppsPresences.pcOffline)
+                    {
+                        Send("<presence type='unavailable'/>");
+                    }
+                    else if (value == XmppsPresences.pcAway)
+                    {
+                        Send("<presence><show>away</show><status>" + StanzaReader.Escape(Status) + "</status></presence>");
+                    }
+                    else
+                    {
+                        Send("<presence/>");
+                    }
                 }
             }
         }
