@@ -216,7 +216,6 @@ namespace PelsaRel
             }
 
             getSettings();
-            refreshTimer.Enabled = true;
 
             double lastVersion = Convert.ToDouble(key.GetValue("VersionNumber", 0));
             if (blAutoLogon && lastVersion > 0d)
@@ -414,6 +413,7 @@ namespace PelsaRel
             XmppCon.Presence = XmppsPresences.pcChat;
             tvContacts.Sort();
             VersionTimer_Tick(sender, e);
+            refreshTimer.Enabled = true;
             VersionTimer.Enabled = true;
         }
 
@@ -2712,6 +2712,7 @@ namespace PelsaRel
             if (e.Node.Tag != null)
             {
                 messageContactToolStripMenuItem.Visible = true;
+                fileTransferToolStripMenuItem.Visible = true;
                 historyToolStripMenuItem.Visible = true;
                 bool hasSelection = false;
                 foreach (TreeNode buddyNode in tvContacts.Nodes[0].Nodes)

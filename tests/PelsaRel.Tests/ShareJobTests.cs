@@ -141,6 +141,9 @@ namespace PelsaRel.Tests
                 string file = Path.Combine(alice.Dir, "plan.txt");
                 File.WriteAllText(file, "the plan");
                 string main = Main(alice);
+                // a group's menu, which has no File Transfer, comes first
+                Row(main, 0, 3, false);
+                alice.Key("Escape");
                 SendFile(alice, main, 1, file);
                 string remote = bob.Next("^f!i!l!e!s!h!a!r!e! plan.txt[|]").Split('|')[1];
                 Assert.Equal("the plan", File.ReadAllText(Path.Combine(world.Ftp, remote)));

@@ -106,11 +106,15 @@ namespace PelsaRel.Tests
         [Fact]
         public void Job21_Reconnect()
         {
-            // the refresh timer runs every 6 minutes from sign in: the server goes down at once and
-            // comes back, and the test waits for that timer. Auto away is off so nothing else sends.
+            // signed in again after being signed in elsewhere, the refresh timer runs every 6 minutes:
+            // the server goes down at once and comes back, and the test waits for that timer
             using (World.Served served = world.Serve())
-            using (Client alice = Remembered("AutoAwayStatus", 0))
+            using (Client alice = Remembered())
             {
+                using (Peer again = new Peer("alice_public_7", "alice"))
+                {
+                    Reconnect(alice);
+                }
                 served.Server.Stop();
                 Thread.Sleep(2000);
                 served.Server.Start();
