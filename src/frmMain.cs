@@ -414,6 +414,8 @@ namespace PelsaRel
             tvContacts.Sort();
             VersionTimer_Tick(sender, e);
             refreshTimer.Enabled = true;
+            AwayTimer.Enabled = blAwayInUse;
+            logoutTimer.Enabled = blAutoLogOut;
             VersionTimer.Enabled = true;
         }
 
@@ -1937,6 +1939,7 @@ namespace PelsaRel
             {
                 if (blLoggedOn && !XmppCon.Connected)
                 {
+                    VersionTimer.Stop();
                     blLoggedOn = LogonToMessenger(false, false);
                     while (!blLoggedOn && !blClose)
                     {
@@ -1946,6 +1949,7 @@ namespace PelsaRel
                             try
                             {
                                 XmppCon.Connect(username, password);
+                                blLoggedOn = true;
                             }
                             catch
                             {
@@ -1956,6 +1960,7 @@ namespace PelsaRel
                         if (MessageBox.Show("PelsaRel detected a problem with the network. Do you wish to try login on again?", "Connection Error", MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
                             blLoggedOn = LogonToMessenger(false, true);
+                            splashdlg.Hide();
                         }
                         else
                         {

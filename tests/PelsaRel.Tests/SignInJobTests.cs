@@ -106,25 +106,46 @@ namespace PelsaRel.Tests
         [Fact]
         public void Job21_Reconnect()
         {
-            // signed in again after being signed in elsewhere, the refresh timer runs every 6 minutes:
-            // the server goes down at once and comes back, and the test waits for that timer
+            // the refresh timer runs every 6 minutes from a completed sign in: alice's (signed in again
+            // after being signed in elsewhere) falls while the server is down, bob's (signed in later)
+            // after it is back, and the test waits for both
             using (World.Served served = world.Serve())
-            using (Client alice = Remembered())
+            using (Client alice = Remembered("AutoAwayTime", 5000))
             {
                 using (Peer again = new Peer("alice_public_7", "alice"))
                 {
                     Reconnect(alice);
                 }
-                served.Server.Stop();
-                Thread.Sleep(2000);
-                served.Server.Start();
-                using (Peer bob = new Peer("bob_public_7", "bob"))
+                Client.X("mousemove 900 900");
+                using (Peer carol = new Peer("carol_public_7", "carol"))
                 {
-                    int value;
+                    carol.WaitPresence("alice_public_7", 2);
                     Thread.Sleep(30000);
-                    Assert.False(bob.Presence.TryGetValue("alice_public_7", out value));
-                    World.Until(() => bob.Presence.TryGetValue("alice_public_7", out value) && value == 1 || alice.Process.HasExited, 420000, "alice back");
-                    Assert.False(alice.Process.HasExited, alice.Log);
+                    using (Client bob = Remembered("AutoLogonUsername", "bob", "AutoLogonPassword", "bob"))
+                    {
+                        carol.WaitPresence("bob_public_7", 1);
+                        served.Server.Stop();
+                        string box = alice.Window("Connection Error", 420000);
+                        alice.See("problem with the network", box);
+                        Thread.Sleep(5000);
+                        Assert.False(alice.Process.HasExited, alice.Log);
+                        // Yes while it is still down, and Yes to the next question once it is back
+                        alice.Press("Yes");
+                        alice.See("logon automatically");
+                        served.Server.Start();
+                        alice.Press("Yes");
+                        using (Peer dave = new Peer("dave_public_7", "dave"))
+                        {
+                            int value;
+                            World.Until(() => dave.Presence.TryGetValue("alice_public_7", out value), 15000, "alice back");
+                            Assert.False(dave.Presence.TryGetValue("bob_public_7", out value));
+                            // no splash (a shown window named PelsaRel), no new question
+                            Thread.Sleep(5000);
+                            Assert.Equal("", Client.X("search --onlyvisible --name \"^(PelsaRel|Connection Error)$\" getwindowname %@"));
+                            World.Until(() => dave.Presence.TryGetValue("bob_public_7", out value) && value == 1 || bob.Process.HasExited, 120000, "bob back");
+                            Assert.False(bob.Process.HasExited, bob.Log);
+                        }
+                    }
                 }
                 alice.Window(Main);
             }
