@@ -98,8 +98,7 @@ namespace PelsaRel.Tests
             Func<string> box = () => Client.X("search --onlyvisible --name \"^PelsaRel$\"");
             World.Until(() => box() != "", 15000, "the notice");
             alice.See("You have logged on at another location", box());
-            string ok = Client.X("search --onlyvisible --name \"^OK$\"").Split('\n')[0];
-            alice.ClickAt(ok, 4, 4);
+            alice.Press("OK");
             World.Until(() => box() == "", 15000, "the notice closed");
         }
 
