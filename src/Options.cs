@@ -781,6 +781,7 @@ namespace PelsaRel
             this.linklblUseCurrent.TabIndex = 6;
             this.linklblUseCurrent.TabStop = true;
             this.linklblUseCurrent.Text = "Use Current Details";
+            this.linklblUseCurrent.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linklblUseCurrent_LinkClicked);
             // 
             // cbAutoLogon
             // 
@@ -791,6 +792,7 @@ namespace PelsaRel
             this.cbAutoLogon.TabIndex = 5;
             this.cbAutoLogon.Text = "Enable Auto Logon";
             this.cbAutoLogon.UseVisualStyleBackColor = true;
+            this.cbAutoLogon.CheckedChanged += new System.EventHandler(this.cbAutoLogon_CheckedChanged);
             // 
             // lblPassword
             // 
@@ -901,6 +903,7 @@ namespace PelsaRel
             this.cbAutoAway.TabIndex = 1;
             this.cbAutoAway.Text = "Enable Auto Away";
             this.cbAutoAway.UseVisualStyleBackColor = true;
+            this.cbAutoAway.CheckedChanged += new System.EventHandler(this.cbAutoAway_CheckedChanged);
             // 
             // nudTimeLimit
             // 

@@ -150,16 +150,21 @@ namespace PelsaRel.Tests
         {
             using (world.Serve())
             using (Peer bob = new Peer("bob_public_7", "bob"))
-            using (Client alice = new Client(world))
+            using (Client alice = new Client(world, "AutoAwayStatus", "0"))
             {
                 string main = SignIn(alice, true, "alice", "Tab", "7", "Tab", "alice", "Return");
                 bob.WaitPresence("alice_public_7", 1);
                 Options(alice, main, 30);
                 string opts = alice.Window("Options");
+                // ticking a box that started unticked enables what it governs
+                alice.Click(opts, "Enable Auto Away");
                 alice.Click(opts, "5");
                 alice.Key("Up");
                 alice.Key("Up");
                 alice.Click(opts, "Enable Auto Logon");
+                alice.ClickAt(opts, 205, 175);
+                alice.Key("End");
+                alice.Type("2");
                 X(opts, "Enable Audio Alerts.*");
                 alice.Click(opts, "Hide Offline Contacts");
                 alice.Click(opts, "Auto Log Out After One Hours Inactivity");
@@ -169,7 +174,7 @@ namespace PelsaRel.Tests
                 alice.Click(opts, "Always AutoReply");
                 alice.Click(opts, "OK");
                 alice.Gone("Options");
-                AssertReg(alice, "420000 1 alice alice 1 1 0 Back soon 1 1", "AutoAwayTime", "AutoLogon", "AutoLogonUsername", "AutoLogonPassword", "OnLineAlert", "Hide", "AutoLogout", "Reply", "AutoReplyAway", "AutoReplyAlways");
+                AssertReg(alice, "420000 1 alice alice2 1 1 0 Back soon 1 1", "AutoAwayTime", "AutoLogon", "AutoLogonUsername", "AutoLogonPassword", "OnLineAlert", "Hide", "AutoLogout", "Reply", "AutoReplyAway", "AutoReplyAlways");
                 string list = alice.Read(main);
                 Assert.Contains("Bob Brown", list);
                 Assert.DoesNotContain("Carol Clark", list);
