@@ -131,13 +131,14 @@ namespace PelsaRel
         #endregion
         private void UploadFiles()
         {
-            for (int Start = 0; Start < m_strFileNames.Count(); Start++)
+            for (int Start = 0; Start < m_strFileNames.Count() && !IsDisposed; Start++)
             {
                 string Spot = sendftp(m_strFileNames[Start]);
                 if (Spot != "error")
                 {
                     m_strLongFileName = Spot;
                     m_strFileName = Path.GetFileName(m_strFileNames[Start]);
+                    m_blKeepGoing = true;
                     SetText(lblMessage, "Virus Scanning in progress");
                     XmppProgressBar.MessageText = Spot;
                     XmppProgressBar.MessageType = XmppsMessageTypes.mtNormal;
@@ -193,15 +194,19 @@ namespace PelsaRel
             String strRemoteHost = "ftp." + frmMain.strServer;
             string strUsername = "hosted";
             string strPassword = "<FTP_PASSWORD>";
+            FtpClient m_oFtpClient = new FtpClient(strUsername, strPassword, strRemoteHost);
             try
             {
-                FtpClient m_oFtpClient = new FtpClient(strUsername, strPassword, strRemoteHost);
                 m_oFtpClient.Download(m_strLongFileName, m_strFileName);
-                m_oFtpClient.Disconnect();
             }
             catch
             {
                 MessageBox.Show("Unable to recieve file " + m_strFileName, "Seltatec File Share Error");
+                closeForm();
+            }
+            finally
+            {
+                m_oFtpClient.Disconnect();
             }
         }
         private String sendftp(string file)
@@ -228,16 +233,19 @@ namespace PelsaRel
                 }
             }
             String strLongName;
+            FtpClient m_oFtpClient = new FtpClient(strUsername, strPassword, strRemoteHost);
             try
             {
-                FtpClient m_oFtpClient = new FtpClient(strUsername, strPassword, strRemoteHost);
                 strLongName = m_oFtpClient.Upload(file, "", XmppProgressBar.User);
-                m_oFtpClient.Disconnect();
             }
             catch
             {
                 MessageBox.Show("Unable to send file " + file + ", please try again", "Seltatec File Share Error");
                 return "error";
+            }
+            finally
+            {
+                m_oFtpClient.Disconnect();
             }
             return strLongName;
         }
@@ -278,7 +286,7 @@ namespace PelsaRel
             //Start progress bar
             {
                 //Start at 0
-                pbProgressBar.Value = pbProgressBar.Minimum;
+                this.SetValue(pbProgressBar, pbProgressBar.Minimum);
 
                 //Get current time
                 DateTime dtmStart = DateTime.Now;
@@ -288,6 +296,12 @@ namespace PelsaRel
                 {
                     //Sleep for some time
                     Thread.Sleep(100);
+
+                    //Stop once the form is gone (closed after a virus, a scan error or a failed download)
+                    if (IsDisposed)
+                    {
+                        return;
+                    }
 
                     //Update progress bar
                     if (blAutoUpdate)
@@ -339,15 +353,18 @@ namespace PelsaRel
                     }
 
                     //Handle changes due to UI and layout
-                    this.ResumeLayout();
+                    this.Invoke(new MethodInvoker(this.ResumeLayout));
                     Refresh(this.lblMessage);
                     Refresh(this.pbProgressBar);
-                    this.SuspendLayout();
+                    this.Invoke(new MethodInvoker(this.SuspendLayout));
 
                     //Handle UI
-                    Application.DoEvents();
+                    this.Invoke(new MethodInvoker(Application.DoEvents));
                 }
-                FinishedMethod();
+                if (!IsDisposed)
+                {
+                    FinishedMethod();
+                }
             }
         }
         public event EventHandler MethodFinished;
@@ -379,13 +396,13 @@ namespace PelsaRel
             }
 
             //Handle changes due to UI and layout
-            this.ResumeLayout(); Refresh(this.lblMessage);
+            this.Invoke(new MethodInvoker(this.ResumeLayout)); Refresh(this.lblMessage);
             Refresh(this.pbProgressBar);
             Refresh(this.btnClose);
-            this.SuspendLayout();
+            this.Invoke(new MethodInvoker(this.SuspendLayout));
 
             //Return control to user
-            Application.DoEvents();
+            this.Invoke(new MethodInvoker(Application.DoEvents));
         }
         private void CompleteDownload()
         {

@@ -169,6 +169,8 @@ namespace PelsaRel.Tests
         public readonly string Home, Dir;
         public readonly StringBuilder Output = new StringBuilder();
         public Process Process;
+        // MONO_ENV_OPTIONS of the program, e.g. a --trace of exceptions it throws and swallows
+        public string MonoOptions;
         private readonly World world;
 
         public Client(World world, params object[] registry)
@@ -239,6 +241,10 @@ namespace PelsaRel.Tests
             info.RedirectStandardError = true;
             info.WorkingDirectory = Dir;
             info.EnvironmentVariables["HOME"] = Home;
+            if (MonoOptions != null)
+            {
+                info.EnvironmentVariables["MONO_ENV_OPTIONS"] = MonoOptions;
+            }
             Process = Process.Start(info);
             Process.OutputDataReceived += (s, e) => { lock (Output) { Output.AppendLine(e.Data); } };
             Process.ErrorDataReceived += (s, e) => { lock (Output) { Output.AppendLine(e.Data); } };

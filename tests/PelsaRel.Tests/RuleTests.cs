@@ -253,6 +253,34 @@ namespace PelsaRel.Tests
         }
 
         [Fact]
+        public void SeveralFiles_EachWaitsForItsScan_AndIsNotifiedUnderItsOwnName()
+        {
+            using (world.Serve())
+            using (Peer bob = new Peer("bob_public_7", "bob"))
+            using (Ui ui = new Ui())
+            {
+                frmMain main = Refused(ui);
+                frmMain.strServer = "xmpp.messenger.example";
+                Xmpps alice = SignedIn("alice_public_7", "alice");
+                alice.OnMessageIn += (s, e) => ui.Begin(() => Call(main, "parseservermsg", e.MessageText));
+                string dir = world.NewDir("several");
+                string[] names = { "a.txt", "b.txt", "c.txt" };
+                string[] files = names.Select(n => Path.Combine(dir, n)).ToArray();
+                Array.ForEach(files, f => File.WriteAllText(f, f));
+                Fileattach attach = ui.Do(() => new Fileattach(files, alice, false) { Tag = "bob_public_7" });
+                ui.Do(() => attach.Show());
+                foreach (string name in names)
+                {
+                    string[] note = bob.Next("^f!i!l!e!s!h!a!r!e! ").Substring(19).Split('|');
+                    Assert.Equal(name, note[0]);
+                    Assert.EndsWith("_" + name, note[1]);
+                }
+                ui.Do(() => attach.Dispose());
+                alice.Disconnect();
+            }
+        }
+
+        [Fact]
         public void OptionsOk_AsksBeforeAChangedId_AndOpensWithoutUnderscore()
         {
             using (Ui ui = new Ui())

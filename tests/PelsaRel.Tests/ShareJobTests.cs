@@ -136,7 +136,7 @@ namespace PelsaRel.Tests
         {
             using (world.Serve())
             using (Peer bob = new Peer("bob_public_7", "bob"))
-            using (Client alice = new Client(world))
+            using (Client alice = new Client(world) { MonoOptions = "--trace=E:System.InvalidOperationException,E:System.ObjectDisposedException" })
             {
                 string file = Path.Combine(alice.Dir, "plan.txt");
                 File.WriteAllText(file, "the plan");
@@ -158,8 +158,11 @@ namespace PelsaRel.Tests
                 SendFile(alice, main, 1, virus);
                 alice.Window("Seltatec File Share");
                 alice.See("detected in file eicar.txt");
+                alice.Press("OK");
                 Assert.Empty(Directory.GetFiles(world.Ftp, "*big.bin"));
                 Assert.Throws<TimeoutException>(() => bob.Next("f!i!l!e!s!h!a!r!e!", 2000));
+                // the progress display ends with the form the virus closed
+                Assert.DoesNotContain("PelsaRel.Fileattach", alice.Log);
             }
             string users = Path.Combine(world.NewDir("users"), "users.txt");
             File.WriteAllText(users, File.ReadAllText(world.Users) + "\nseltatec | fred_public_9 | fred | Fred Fox | Sales\n");
