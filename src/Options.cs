@@ -503,6 +503,7 @@ namespace PelsaRel
             {
                 this.labMessaging.ForeColor = System.Drawing.Color.Green;
                 this.labMessaging.Text = "Connection to Messaging Server is up.";
+                this.labMessaging2.Text = "";
                 this.panXmpp.BackgroundImage = PelsaRel.Properties.Resources.greentick;
             }
             else
@@ -517,6 +518,7 @@ namespace PelsaRel
             {
                 this.labFtp.ForeColor = System.Drawing.Color.Green;
                 this.labFtp.Text = "Connection to File Server is up.";
+                this.labFtp2.Text = "";
                 this.panFtp.BackgroundImage = PelsaRel.Properties.Resources.greentick;
             }
             else
@@ -531,6 +533,7 @@ namespace PelsaRel
             {
                 this.labWeb.ForeColor = System.Drawing.Color.Green;
                 this.labWeb.Text = "Connection to Web Server is up.";
+                this.labWeb2.Text = "";
                 this.panWeb.BackgroundImage = PelsaRel.Properties.Resources.greentick;
             }
             else
@@ -541,12 +544,18 @@ namespace PelsaRel
                 this.panWeb.BackgroundImage = PelsaRel.Properties.Resources.redcross;
             }
 
-            // The administrator hint and image show if any one of the three checks fails.
+            // The administrator hint and image show if any one of the three checks fails, and hide once all pass.
             if (!xmpp || !ftp || !web)      
             {
                 this.labAdmin.Visible = true;
                 this.labAdmin2.Visible = true;
                 this.panShreak.Visible = true;
+            }
+            else
+            {
+                this.labAdmin.Visible = false;
+                this.labAdmin2.Visible = false;
+                this.panShreak.Visible = false;
             }
             
 
