@@ -19,14 +19,14 @@ namespace PelsaRel
         bool m_blHistory;
         bool m_blDownload;
         bool m_blFileSize;
-        public Xmpps XmppProgressBar;
+        public Xmpps XmppCon;
         public CallBack m_oCallBackDelegate;
         private bool m_blRunning;
         bool m_blKeepGoing = true;
         public Fileattach(string[] strFileNames, Xmpps XmppConArg, bool Big)
         {
             m_strFileNames = strFileNames;
-            XmppProgressBar = XmppConArg;
+            XmppCon = XmppConArg;
             m_blFileSize = Big;
             ///used when sending a file
             InitializeComponent();
@@ -36,7 +36,7 @@ namespace PelsaRel
         public Fileattach(bool blHistory, Xmpps XmppConArg)
         {
             m_blHistory = true;
-            XmppProgressBar = XmppConArg;
+            XmppCon = XmppConArg;
             ///used when getting history
             InitializeComponent();
             this.Text = "Generating History";
@@ -48,7 +48,7 @@ namespace PelsaRel
             m_strFileName = LocalFileName(name.Replace("!_!", " "));
             m_strFrom = from;
             m_blDownload = true;
-            XmppProgressBar = XmppConArg;
+            XmppCon = XmppConArg;
             ///Used when downloading a file
             InitializeComponent();
             this.Text = "Recieving a file";
@@ -131,19 +131,19 @@ namespace PelsaRel
         #endregion
         private void UploadFiles()
         {
-            for (int Start = 0; Start < m_strFileNames.Count() && !IsDisposed; Start++)
+            for (int i = 0; i < m_strFileNames.Count() && !IsDisposed; i++)
             {
-                string Spot = sendftp(m_strFileNames[Start]);
-                if (Spot != "error")
+                string strLongName = sendftp(m_strFileNames[i]);
+                if (strLongName != "error")
                 {
-                    m_strLongFileName = Spot;
-                    m_strFileName = Path.GetFileName(m_strFileNames[Start]);
+                    m_strLongFileName = strLongName;
+                    m_strFileName = Path.GetFileName(m_strFileNames[i]);
                     m_blKeepGoing = true;
                     SetText(lblMessage, "Virus Scanning in progress");
-                    XmppProgressBar.MessageText = Spot;
-                    XmppProgressBar.MessageType = XmppsMessageTypes.mtNormal;
-                    XmppProgressBar.MessageSubject = "VIRUS SCAN";
-                    XmppProgressBar.SendMessage("Server@" + XmppProgressBar.IMServer);
+                    XmppCon.MessageText = strLongName;
+                    XmppCon.MessageType = XmppsMessageTypes.mtNormal;
+                    XmppCon.MessageSubject = "VIRUS SCAN";
+                    XmppCon.SendMessage("Server@" + XmppCon.IMServer);
                     ///set current form instance to global
                     frmMain.Fattach = this;
                     ///loop while waiting for callback
@@ -157,10 +157,10 @@ namespace PelsaRel
             if (strResult.Trim() == "No")
             {
                 SetText(lblMessage, "Sending notification");
-                XmppProgressBar.MessageText = "f!i!l!e!s!h!a!r!e! " + m_strFileName + "|" + m_strLongFileName;
-                XmppProgressBar.MessageType = XmppsMessageTypes.mtNormal;
-                XmppProgressBar.MessageSubject = "f!i!l!e!s!h!a!r!e!";
-                XmppProgressBar.SendMessage(this.Tag.ToString() + "@" + XmppProgressBar.IMServer);
+                XmppCon.MessageText = "f!i!l!e!s!h!a!r!e! " + m_strFileName + "|" + m_strLongFileName;
+                XmppCon.MessageType = XmppsMessageTypes.mtNormal;
+                XmppCon.MessageSubject = "f!i!l!e!s!h!a!r!e!";
+                XmppCon.SendMessage(this.Tag.ToString() + "@" + XmppCon.IMServer);
                 m_blKeepGoing = false;
                 m_blRunning = false;
                 FinishedMethod();
@@ -182,10 +182,10 @@ namespace PelsaRel
         }
         private void DisplayHistory()
         {
-            XmppProgressBar.MessageText = XmppProgressBar.User + "|" + this.Tag.ToString();
-            XmppProgressBar.MessageType = XmppsMessageTypes.mtNormal;
-            XmppProgressBar.MessageSubject = "HISTORY";
-            XmppProgressBar.SendMessage("Server@" + XmppProgressBar.IMServer);
+            XmppCon.MessageText = XmppCon.User + "|" + this.Tag.ToString();
+            XmppCon.MessageType = XmppsMessageTypes.mtNormal;
+            XmppCon.MessageSubject = "HISTORY";
+            XmppCon.SendMessage("Server@" + XmppCon.IMServer);
             //wait some more for rest of messages to come through
             Thread.Sleep(10000);
         }
@@ -194,10 +194,10 @@ namespace PelsaRel
             String strRemoteHost = "ftp." + frmMain.strServer;
             string strUsername = "hosted";
             string strPassword = "<FTP_PASSWORD>";
-            FtpClient m_oFtpClient = new FtpClient(strUsername, strPassword, strRemoteHost);
+            FtpClient oFtpClient = new FtpClient(strUsername, strPassword, strRemoteHost);
             try
             {
-                m_oFtpClient.Download(m_strLongFileName, m_strFileName);
+                oFtpClient.Download(m_strLongFileName, m_strFileName);
             }
             catch
             {
@@ -206,7 +206,7 @@ namespace PelsaRel
             }
             finally
             {
-                m_oFtpClient.Disconnect();
+                oFtpClient.Disconnect();
             }
         }
         private String sendftp(string file)
@@ -233,10 +233,10 @@ namespace PelsaRel
                 }
             }
             String strLongName;
-            FtpClient m_oFtpClient = new FtpClient(strUsername, strPassword, strRemoteHost);
+            FtpClient oFtpClient = new FtpClient(strUsername, strPassword, strRemoteHost);
             try
             {
-                strLongName = m_oFtpClient.Upload(file, "", XmppProgressBar.User);
+                strLongName = oFtpClient.Upload(file, "", XmppCon.User);
             }
             catch
             {
@@ -245,7 +245,7 @@ namespace PelsaRel
             }
             finally
             {
-                m_oFtpClient.Disconnect();
+                oFtpClient.Disconnect();
             }
             return strLongName;
         }
