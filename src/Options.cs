@@ -101,7 +101,7 @@ namespace PelsaRel
         private IContainer components;
 
     
-        public Options(bool blAutoAway, int intMinutes, bool blAutoLogon, bool blIsHosted, string strUsername, string strPassword, string strCurrentUsername, string strCurrentPassword, string strCompanyID, string strServer, string strDomain, bool blAudioAlerts, bool blHideOfflineContacts, double strVersion, bool blAutoReply, string strReply, bool blAutoReplyAway, bool blAutoReplyAlways, bool blGoogle,  bool blEnableGoogle, string strGoogleUser, string strGooglePass, bool blMSN, bool blEnableMSN, string strMSNUser, string strMSNPass, bool blAIM, bool blEnableAIM, string strAIMUser, string strAIMPass, bool blPro, bool blAutoLogOut)
+        public Options(bool blAutoAway, int intMinutes, bool blAutoLogon, bool blIsHosted, string strUsername, string strPassword, string strCurrentUsername, string strCurrentPassword, string strCompanyID, string strServer, string strDomain, bool blAudioAlerts, bool blHideOfflineContacts, double dblVersion, bool blAutoReply, string strReply, bool blAutoReplyAway, bool blAutoReplyAlways, bool blGoogle,  bool blEnableGoogle, string strGoogleUser, string strGooglePass, bool blMSN, bool blEnableMSN, string strMSNUser, string strMSNPass, bool blAIM, bool blEnableAIM, string strAIMUser, string strAIMPass, bool blPro, bool blAutoLogOut)
 		{
 			InitializeComponent();
 
@@ -189,32 +189,27 @@ namespace PelsaRel
                 cbAutoLogOut.Checked = false;
 
             // The double is formatted with the current culture, so 2.5 may show as "2,5".
-            lblVersion.Text = "PelsaRel Version " + strVersion;
+            lblVersion.Text = "PelsaRel Version " + dblVersion;
 
             if (!blAutoReply)
             {
-                // TabPages[1] is tpReply. By designer add order, Controls[0] is panNotice2 and
-                // Controls[1] is gpAutoReply, so reordering the Controls.Add calls changes which
-                // one gets hidden.
-                tcOptions.TabPages[1].Controls[1].Visible = false;
+                gpAutoReply.Visible = false;
                 
             }
             else
             {
-                tcOptions.TabPages[1].Controls[0].Visible = false;
+                panNotice2.Visible = false;
                 tbAutoReply.Text = strReply;
                 cbAlwaysReply.Checked = blAutoReplyAlways;
                 cbAwayReply.Checked = blAutoReplyAway;
             }
 
-            // TabPages[2] is tpIM, with Controls[0] gbAIM, [1] panNotice, [2] gbMSN and [3]
-            // gbGoogleLogon, all by designer add order. A network group shows only when both its
-            // flag and blPro are true. The "not enabled" notice is hidden as soon as any group
-            // shows.
+            // A network group shows only when both its flag and blPro are true. The "not enabled"
+            // notice is hidden as soon as any group shows.
             if (blGoogle == true && blPro != false)
             {
-                tcOptions.TabPages[2].Controls[1].Visible = false;
-                tcOptions.TabPages[2].Controls[3].Visible = true;
+                panNotice.Visible = false;
+                gbGoogleLogon.Visible = true;
                 tbGUser.Text = strGoogleUser;
                 tbGPass.Text = strGooglePass;
                 // Enabled is set directly because assigning Checked = false to an unchecked box
@@ -234,12 +229,12 @@ namespace PelsaRel
                 }
             }
             else
-               tcOptions.TabPages[2].Controls[3].Visible = false;
+               gbGoogleLogon.Visible = false;
 
             if (blAIM == true && blPro != false)
             {
-                tcOptions.TabPages[2].Controls[1].Visible = false;
-                tcOptions.TabPages[2].Controls[0].Visible = true;
+                panNotice.Visible = false;
+                gbAIM.Visible = true;
 
                 tbAIMUser.Text = strAIMUser;
                 tbAIMPass.Text = strAIMPass;
@@ -273,12 +268,12 @@ namespace PelsaRel
 
             }
             else
-                tcOptions.TabPages[2].Controls[0].Visible = false;
+                gbAIM.Visible = false;
 
             if (blMSN == true && blPro != false)
             {
-                tcOptions.TabPages[2].Controls[1].Visible = false;
-                tcOptions.TabPages[2].Controls[2].Visible = true;
+                panNotice.Visible = false;
+                gbMSN.Visible = true;
 
                 tbMSNUser.Text = strMSNUser;
                 tbMSNPass.Text = strMSNPass;
@@ -303,7 +298,7 @@ namespace PelsaRel
 
             }
             else
-                tcOptions.TabPages[2].Controls[2].Visible = false;          
+                gbMSN.Visible = false;
 
 		}
 
@@ -485,7 +480,6 @@ namespace PelsaRel
 
         private void panSupport_MouseClick(object sender, MouseEventArgs e)
         {
-            System.Diagnostics.Process myProcess = new System.Diagnostics.Process();
             // Process.Start with a URL opens it in the default browser.
             System.Diagnostics.Process.Start("http://helpdesk.example");
         }
