@@ -777,7 +777,7 @@ namespace PelsaRel
 
         private delegate void DragDropDelegate(object sender, System.Windows.Forms.DragEventArgs e);
 
-        private delegate void Incoming(string text, string name);
+        private delegate void Incoming(string name, string jid);
         public void SetIn(string name, string jid)
         {
             if (this.InvokeRequired)
@@ -912,7 +912,6 @@ namespace PelsaRel
 
         private void rtbConversation_LinkClicked(object sender, LinkClickedEventArgs e)
         {
-            System.Diagnostics.Process p = new System.Diagnostics.Process();
             string link = e.LinkText;
             if (link != null && link.StartsWith("www.", StringComparison.OrdinalIgnoreCase))
             {
@@ -944,7 +943,7 @@ namespace PelsaRel
 
             if (e.KeyCode != Keys.ShiftKey)
             {
-                if (GetKeyState(0x14) == 1)
+                if (GetKeyState((int)Keys.CapsLock) == 1)
                 {
                     tbChat.Text += e.KeyCode.ToString();
                 }
@@ -1092,8 +1091,7 @@ namespace PelsaRel
             {
                 tbChat.Text = Message;
                 MouseEventArgs me = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
-                Object o = new Object();
-                panSend_MouseClick(o, me);
+                panSend_MouseClick(new Object(), me);
             }
         }
 
