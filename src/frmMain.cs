@@ -58,7 +58,7 @@ namespace PelsaRel
         private LogOn signIn;
         private Splash splashdlg;
         private int groupcount;
-        private string[] @alias;
+        private string[] alias;
         private Point newloc;
         private UserActivityHook actHook;
         private bool loadflag;
@@ -389,7 +389,7 @@ namespace PelsaRel
                     string[] buddyGroups = sepGroups(XmppCon.BuddyGroup[i]);
                     if (buddyGroups[buddyGroups.Length - 1].Equals(entry.Value.ToString()))
                     {
-                        string buddyId = XmppCon.BuddyId[i].ToString();
+                        string buddyId = XmppCon.BuddyId[i];
                         if (!buddyId.Contains("rozmicadmin"))
                         {
                             int at = buddyId.IndexOf('@');
@@ -397,7 +397,7 @@ namespace PelsaRel
                             {
                                 buddyId = buddyId.Remove(at);
                             }
-                            string buddyName = @alias[i - 1];
+                            string buddyName = alias[i - 1];
                             validNodes.Add(AddGroupBuddy(groupNode, buddyName, buddyId, strOnline, strAway));
                         }
                         else
@@ -593,13 +593,13 @@ namespace PelsaRel
                 {
                     for (int i = 1; i < XmppCon.BuddyCount + 1; i++)
                     {
-                        string buddyId = XmppCon.BuddyId[i].ToString();
+                        string buddyId = XmppCon.BuddyId[i];
                         if (buddyId == e.User + "@" + XmppCon.IMServer)
                         {
                             string[] buddyGroups = sepGroups(XmppCon.BuddyGroup[i]);
                             if (buddyGroups[buddyGroups.Length - 1].Equals(groupNode.Text))
                             {
-                                string fullId = XmppCon.BuddyId[i].ToString();
+                                string fullId = XmppCon.BuddyId[i];
                                 int at = fullId.IndexOf('@');
                                 string shortId;
                                 if (at > 0)
@@ -610,7 +610,7 @@ namespace PelsaRel
                                 {
                                     shortId = fullId;
                                 }
-                                TreeNode newNode = new TreeNode(@alias[i - 1]);
+                                TreeNode newNode = new TreeNode(alias[i - 1]);
                                 newNode.Tag = shortId;
                                 newNode.Name = e.Resource;
                                 if (e.Resource == "Seltatec Instant Messenger")
@@ -732,7 +732,7 @@ namespace PelsaRel
                     {
                         if (XmppCon.BuddyId[i] == e.From + "@" + XmppCon.IMServer)
                         {
-                            NewChat(@alias[i - 1], true, e, XmppCon);
+                            NewChat(alias[i - 1], true, e, XmppCon);
                             return;
                         }
                     }
@@ -794,7 +794,7 @@ namespace PelsaRel
                         names = names + items[i] + ",";
                     }
                 }
-                @alias = names.Split(',');
+                alias = names.Split(',');
                 return;
             }
 
@@ -934,7 +934,7 @@ namespace PelsaRel
                     string[] buddyGroups = sepGroups(XmppGoogle.BuddyGroup[i]);
                     if (buddyGroups[buddyGroups.Length - 1].Equals(entry.Value.ToString()))
                     {
-                        string buddyId = XmppGoogle.BuddyId[i].ToString();
+                        string buddyId = XmppGoogle.BuddyId[i];
                         int at = buddyId.IndexOf('@');
                         if (at > 0)
                         {
@@ -1074,13 +1074,13 @@ namespace PelsaRel
                 {
                     for (int i = 1; i < XmppGoogle.BuddyCount + 1; i++)
                     {
-                        string buddyId = XmppGoogle.BuddyId[i].ToString();
+                        string buddyId = XmppGoogle.BuddyId[i];
                         if (buddyId.Substring(0, buddyId.IndexOf("@")) == e.User)
                         {
                             string[] buddyGroups = sepGroups(XmppGoogle.BuddyGroup[i]);
                             if (buddyGroups[buddyGroups.Length - 1].Equals(groupNode.Text) || buddyGroups[buddyGroups.Length - 1] == "")
                             {
-                                string fullId = XmppGoogle.BuddyId[i].ToString();
+                                string fullId = XmppGoogle.BuddyId[i];
                                 int at = fullId.IndexOf('@');
                                 string shortId;
                                 if (at > 0)
@@ -1481,7 +1481,7 @@ namespace PelsaRel
                 index++;
             }
 
-            if (index < 10)
+            if (index < chats.Length)
             {
                 try
                 {
@@ -1578,7 +1578,7 @@ namespace PelsaRel
                 index++;
             }
 
-            if (index < 10)
+            if (index < chats.Length)
             {
                 try
                 {
@@ -2515,7 +2515,7 @@ namespace PelsaRel
                         XmppCon.MessageText = "BROADCAST " + broadcastMessage;
                         XmppCon.MessageType = XmppsMessageTypes.mtChat;
                         XmppCon.MessageSubject = "";
-                        XmppCon.SendMessage(XmppCon.BuddyId[i].ToString());
+                        XmppCon.SendMessage(XmppCon.BuddyId[i]);
                     }
                 }
                 else
