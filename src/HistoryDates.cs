@@ -71,14 +71,12 @@ namespace PelsaRel
 
 		private void panClose_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		  Bitmap CloseMouseOn = Properties.Resources.whiteclose;
-			this.panClose.BackgroundImage = CloseMouseOn;
+			this.panClose.BackgroundImage = Properties.Resources.whiteclose;
 		}
 
 		private void panClose_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		  Bitmap CloseMouseOff = Properties.Resources.close;
-			this.panClose.BackgroundImage = CloseMouseOff;
+			this.panClose.BackgroundImage = Properties.Resources.close;
 		}
 
 		private void lbDates_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -175,14 +173,12 @@ namespace PelsaRel
 
 		private void panExport_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		  Bitmap SaveMouseOn = Properties.Resources.blacksave;
-			this.panExport.BackgroundImage = SaveMouseOn;
+			this.panExport.BackgroundImage = Properties.Resources.blacksave;
 		}
 
 		private void panExport_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		  Bitmap SaveMouseOff = Properties.Resources.whitesave;
-			this.panExport.BackgroundImage = SaveMouseOff;
+			this.panExport.BackgroundImage = Properties.Resources.whitesave;
 		}
 
 		/// <summary>
@@ -223,7 +219,7 @@ namespace PelsaRel
 			// 
 			this.panClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.panClose.BackColor = System.Drawing.Color.Transparent;
-			this.panClose.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.close));
+			this.panClose.BackgroundImage = PelsaRel.Properties.Resources.close;
 			this.panClose.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.panClose.Location = new System.Drawing.Point(289, 12);
 			this.panClose.Name = "panClose";
@@ -275,7 +271,7 @@ namespace PelsaRel
 			// panExport
 			// 
 			this.panExport.BackColor = System.Drawing.Color.Transparent;
-			this.panExport.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.whitesave));
+			this.panExport.BackgroundImage = PelsaRel.Properties.Resources.whitesave;
 			this.panExport.Location = new System.Drawing.Point(24, 379);
 			this.panExport.Name = "panExport";
 			this.panExport.Size = new System.Drawing.Size(16, 16);
@@ -288,7 +284,7 @@ namespace PelsaRel
 			// panel1
 			// 
 			this.panel1.BackColor = System.Drawing.Color.Transparent;
-			this.panel1.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.bluestrip));
+			this.panel1.BackgroundImage = PelsaRel.Properties.Resources.bluestrip;
 			this.panel1.Location = new System.Drawing.Point(40, 379);
 			this.panel1.Name = "panel1";
 			this.panel1.Size = new System.Drawing.Size(258, 16);

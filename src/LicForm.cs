@@ -31,7 +31,7 @@ namespace PelsaRel
             // 
             // panBar
             // 
-            this.panBar.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.bluestrip));
+            this.panBar.BackgroundImage = PelsaRel.Properties.Resources.bluestrip;
             this.panBar.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.panBar.Controls.Add(this.labTitle);
             this.panBar.Dock = System.Windows.Forms.DockStyle.Top;

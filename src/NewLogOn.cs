@@ -56,7 +56,7 @@ namespace PelsaRel
             // 
             // panBar
             // 
-            this.panBar.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.bluestrip));
+            this.panBar.BackgroundImage = PelsaRel.Properties.Resources.bluestrip;
             this.panBar.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.panBar.Controls.Add(this.panClose);
             this.panBar.Controls.Add(this.labTitle);
@@ -77,7 +77,7 @@ namespace PelsaRel
             // panClose
             // 
             this.panClose.BackColor = System.Drawing.Color.Transparent;
-            this.panClose.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.close));
+            this.panClose.BackgroundImage = PelsaRel.Properties.Resources.close;
             this.panClose.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.panClose.Location = new System.Drawing.Point(243, 6);
             this.panClose.Name = "panClose";

@@ -22,7 +22,7 @@ namespace PelsaRel
             // 
             // panBar
             // 
-            this.panBar.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.bluestrip));
+            this.panBar.BackgroundImage = PelsaRel.Properties.Resources.bluestrip;
             this.panBar.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.panBar.Dock = System.Windows.Forms.DockStyle.Top;
             this.panBar.Name = "panBar";

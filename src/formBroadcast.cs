@@ -45,14 +45,12 @@ namespace PelsaRel
 
 		private void pSend_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		  Bitmap SendOn = Properties.Resources.bluebarsend;
-			this.pSend.BackgroundImage = SendOn;
+			this.pSend.BackgroundImage = Properties.Resources.bluebarsend;
 		}
 
 		private void pSend_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		  Bitmap SendOff = Properties.Resources.bluebarsend1;
-			this.pSend.BackgroundImage = SendOff;
+			this.pSend.BackgroundImage = Properties.Resources.bluebarsend1;
 		}
 
 		private void tbMessage_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -80,14 +78,12 @@ namespace PelsaRel
 
 		private void panClose_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		  Bitmap CloseOn = Properties.Resources.whiteclose;
-			this.panClose.BackgroundImage = CloseOn;
+			this.panClose.BackgroundImage = Properties.Resources.whiteclose;
 		}
 
 		private void panClose_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-		  Bitmap CloseOff = Properties.Resources.close;
-			this.panClose.BackgroundImage = CloseOff;
+			this.panClose.BackgroundImage = Properties.Resources.close;
 		}
 
 		public string BroadcastMessage()
@@ -158,7 +154,7 @@ namespace PelsaRel
 			// pSend
 			// 
 			this.pSend.BackColor = System.Drawing.Color.Transparent;
-			this.pSend.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.bluebarsend1));
+			this.pSend.BackgroundImage = PelsaRel.Properties.Resources.bluebarsend1;
 			this.pSend.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 			this.pSend.Location = new System.Drawing.Point(12, 108);
 			this.pSend.Name = "pSend";
@@ -192,7 +188,7 @@ namespace PelsaRel
 			// 
 			this.panClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.panClose.BackColor = System.Drawing.Color.Transparent;
-			this.panClose.BackgroundImage = ((System.Drawing.Bitmap)(PelsaRel.Properties.Resources.close));
+			this.panClose.BackgroundImage = PelsaRel.Properties.Resources.close;
 			this.panClose.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.panClose.Location = new System.Drawing.Point(248, 12);
 			this.panClose.Name = "panClose";
